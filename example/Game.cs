@@ -1,5 +1,4 @@
-// The start: it does what Unity's scene files and player do. Each builder holds what a scene file would (objects,
-// components, and the fields that the Inspector sets); typed lines become clicks, picks, text and held keys.
+// The start: it does Unity's part. Each builder holds what a scene file would; typed lines become clicks and keys.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +24,6 @@ public static class Game
     public static void Start()
     {
         Engine.objects.ToList().ForEach(UnityEngine.Object.Destroy);
-        Application.hasQuit = false;
         Action[] scenes = { Menu, Match, Help, Results, Setup, Settings };
         for (int i = 0; i < scenes.Length; i++)
         {
@@ -128,7 +126,9 @@ public static class Game
         var player = Box("Player", "Paddle", -12, 0, 1, 3).AddComponent<Player_Movement>();
         player.Movement_Mode = 1;
         ball.Player = player.gameObject;
-        ball.Enemy = Box("Enemy", "Paddle", 12, 0, 1, 3);
+        var enemy = Box("Enemy", "Paddle", 12, 0, 1, 3).AddComponent<Enemy_Movement>();
+        enemy.Ball = ball.gameObject;
+        ball.Enemy = enemy.gameObject;
         Box("UpWall", "UpWall", 0, 5.5f, 30, 1);
         Box("DownWall", "DownWall", 0, -5.5f, 30, 1);
         Box("DeathWallL", "DeathWallL", -14, 0, 1, 12);

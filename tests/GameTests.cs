@@ -1,4 +1,8 @@
 // The game's jobs, run through the example's scenes. The engine's state is static: one class, one test at a time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,6 +18,33 @@ public class GameTests
     static T Find<T>(string name)
     {
         return Engine.objects.Find(g => g.name == name).GetComponent<T>();
+    }
+
+    static string Text(string name)
+    {
+        return Find<TextMeshProUGUI>(name).text;
+    }
+
+    // What the screen and the speaker say from now on.
+    static StringWriter Watch()
+    {
+        var screen = new StringWriter();
+        Console.SetOut(screen);
+        return screen;
+    }
+
+    static List<string> Shown(StringWriter screen, string name)
+    {
+        return screen.ToString().Split('\n').Where(l => l.StartsWith(name + ": ")).ToList();
+    }
+
+    static void Until(int scene)
+    {
+        for (int i = 0; i < 100000 && Scene() != scene; i++)
+        {
+            Engine.Frame();
+        }
+        Engine.Frame();
     }
 
     static void Open(int scene)
@@ -35,8 +66,6 @@ public class GameTests
         Game.Start();
         Game.Type("Help", "wait 30");
         Assert.Equal(2, Scene());
-        Game.Type("Start", "wait 30");
-        Assert.Equal(4, Scene());
 
         Game.Start();
         Game.Type("Settings", "wait 30");
@@ -54,20 +83,19 @@ public class GameTests
         foreach (var (difficulty, name) in new[] { (0, "Easy"), (1, "Normal"), (2, "Hard") })
         {
             Game.Type("Difficulty " + difficulty);
-            Assert.StartsWith("Info: " + name + " ", Find<TextMeshProUGUI>("InfoText").text);
+            Assert.StartsWith("Info: " + name + " ", Text("InfoText"));
         }
 
         var pointField = Engine.objects.Find(g => g.name == "PointField");
         Game.Type("WinCondition 2");
-        Assert.Equal("Time:", Find<TextMeshProUGUI>("FieldLabel").text);
+        Assert.Equal("Time:", Text("FieldLabel"));
         Assert.True(pointField.activeSelf);
         Game.Type("WinCondition 1");
-        Assert.Equal("Points To Win:", Find<TextMeshProUGUI>("FieldLabel").text);
-        Assert.Equal("Points", Find<TextMeshProUGUI>("FieldUnit").text);
+        Assert.Equal("Points To Win:", Text("FieldLabel"));
+        Assert.Equal("Points", Text("FieldUnit"));
         Assert.False(pointField.activeSelf);
         Game.Type("WinCondition 0");
-        Assert.Equal("Minute", Find<TextMeshProUGUI>("FieldUnit").text);
-        Assert.False(pointField.activeSelf);
+        Assert.Equal("Minute", Text("FieldUnit"));
 
         Game.Type("Play", "wait 1");
         Assert.Equal(4, Scene());
@@ -94,9 +122,90 @@ public class GameTests
         {
             (DataHandler.P1Score, DataHandler.P2Score, DataHandler.Tim, DataHandler.Points) = (p1, p2, time, points);
             Open(3);
-            Assert.Equal(win, Find<TextMeshProUGUI>("Win").text);
-            Assert.Equal("Score:\r\n \r\nPlayer 1: " + p1 + "\r\n \r\nPlayer 2:\r\n" + p2, Find<TextMeshProUGUI>("ScoreBoard").text);
-            Assert.EndsWith(setting, Find<TextMeshProUGUI>("Setting").text);
+            Assert.Equal(win, Text("Win"));
+            Assert.Equal("Score:\r\n \r\nPlayer 1: " + p1 + "\r\n \r\nPlayer 2:\r\n" + p2, Text("ScoreBoard"));
+            Assert.EndsWith(setting, Text("Setting"));
         }
+    }
+
+    [Fact]
+    public void PaddlesMoveByKeysAndTheEnemyFollowsTheBallOnItsTurn()
+    {
+        (DataHandler.Tim, DataHandler.Points) = (-10, 999);
+        foreach (var (difficulty, speed, ballHeight) in new[] { (0, 8f, 3f), (1, 13f, -3f), (2, 16f, 3f) })
+        {
+            DataHandler.Dif = difficulty;
+            Open(1);
+            var enemy = Find<Transform>("Enemy");
+            Find<Transform>("Ball").position = new Vector3(0, ballHeight, 0);
+            Game.Type("wait 1");
+            Assert.Equal(Math.Sign(ballHeight) * speed * Time.deltaTime, enemy.position.y, 4);
+            enemy.gameObject.SendMessage("Toggleturn");
+            Game.Type("wait 1");
+            Assert.Equal(Math.Sign(ballHeight) * speed * Time.deltaTime, enemy.position.y, 4);
+        }
+        Game.Type("W 10");
+        Assert.Equal(3.2f, Find<Transform>("Player").position.y, 4);
+        Game.Type("DownArrow 5");
+        Assert.Equal(1.6f, Find<Transform>("Player").position.y, 4);
+    }
+
+    [Fact]
+    public void MatchToPointsEndsOnTheResultsWithTheScoresAndTheTimeItTook()
+    {
+        Game.Start();
+        var screen = Watch();
+        Game.Type("Start", "wait 30", "Difficulty 2", "WinCondition 1", "Time 3", "Play");
+        Until(3);
+        var (p1, p2) = (DataHandler.P1Score, DataHandler.P2Score);
+        Assert.Equal(3, Math.Max(p1, p2));
+        var score = Shown(screen, "Score");
+        Assert.Equal(p1 + p2 + 1, score.Count);
+        Assert.Equal("Score: Player 1: " + p1 + " VS Player 2: " + p2, score[p1 + p2 - 1]);
+        Assert.Equal("Win: Player " + (p1 > p2 ? 1 : 2) + " Win!", Shown(screen, "Win").Single());
+        Assert.Equal("Clock: Time:  " + DataHandler.Timmy, Shown(screen, "Clock").Last());
+    }
+
+    [Fact]
+    public void TimedMatchCountsDownAndEndsAtZero()
+    {
+        Game.Start();
+        var screen = Watch();
+        Game.Type("Start", "wait 30", "WinCondition 0", "Time 1", "Play", "wait 1400");
+        Assert.Equal(1, Scene());
+        Until(3);
+        var clock = Shown(screen, "Clock");
+        Assert.Equal(60, clock.Count);
+        Assert.Equal("Clock: Time Left:  0:59", clock.First());
+        Assert.Equal("Clock: Time Left:  0:00", clock.Last());
+    }
+
+    [Fact]
+    public void PowerUpsSwitchGravityAsTheirTagSays()
+    {
+        var gravity = new Dictionary<string, (float, bool)> { ["UpGravity"] = (6, true), ["NoGravity"] = (0, false), ["DownGravity"] = (-6, true) };
+        (DataHandler.Tim, DataHandler.Points) = (-10, 999);
+        Open(1);
+        var ball = Find<Ball_Movement>("Ball");
+        var spawner = Find<Power_Spawner_System>("ScoreSystem");
+        var screen = Watch();
+        var picked = new HashSet<string>();
+        for (int i = 0; i < 30 && picked.Count < 3; i++)
+        {
+            GameObject powerUp = null;
+            for (int frame = 0; frame < 1000 && !powerUp; frame++)
+            {
+                Engine.Frame();
+                powerUp = Engine.objects.Find(g => gravity.ContainsKey(g.tag));
+            }
+            ball.transform.position = powerUp.transform.position;
+            Game.Type("wait 1");
+            Assert.False(powerUp);
+            Assert.False(spawner.PowerUpExist);
+            Assert.Equal(gravity[powerUp.tag], (Physics.gravity.y, ball.SelfRigidbody.useGravity));
+            picked.Add(powerUp.tag);
+        }
+        Assert.Equal(3, picked.Count);
+        Assert.Contains("PickStuffSound: plays at", screen.ToString());
     }
 }

@@ -22,22 +22,18 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            foreach (var behaviour in Active<MonoBehaviour>().Where(b => !b.started))
             {
                 behaviour.started = true;
                 behaviour.Call("Start");
             }
-            Behaviours().ForEach(b => b.Call("FixedUpdate"));
+            Active<MonoBehaviour>().ForEach(b => b.Call("FixedUpdate"));
             Move();
-            Behaviours().ForEach(b => b.Call("Update"));
+            Active<MonoBehaviour>().ForEach(b => b.Call("Update"));
             foreach (var routine in routines.ToArray())
             {
                 var wait = routine.steps.Current as WaitUntil;
-                if (!routine.owner)
-                {
-                    routines.Remove(routine);
-                }
-                else if ((wait == null || wait.over()) && !routine.steps.MoveNext())
+                if (!routine.owner || (wait == null || wait.over()) && !routine.steps.MoveNext())
                 {
                     routines.Remove(routine);
                 }
@@ -53,9 +49,6 @@ namespace UnityEngine
                 routines.Add((owner, steps));
             }
         }
-
-        static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         // Gravity, then the first touch of each box: a trigger's, or a collision's, which stops the body.
         static void Move()
@@ -91,7 +84,7 @@ namespace UnityEngine
         }
 
         static List<T> Active<T>() where T : Component =>
-            objects.Where(g => g.activeSelf).Select(g => g.GetComponent<T>()).Where(c => c).ToList();
+            objects.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<T>()).Where(c => c).ToList();
 
         static bool Touch(Collider a, Collider b)
         {

@@ -37,7 +37,7 @@ namespace UnityEngine
             copy.transform.position = position;
             foreach (var component in original.components.Where(c => c is not Transform))
             {
-                var clone = component.Clone();
+                var clone = (Component)component.MemberwiseClone();
                 clone.gameObject = copy;
                 copy.components.Add(clone);
             }
@@ -89,8 +89,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-
-        internal Component Clone() => (Component)MemberwiseClone();
 
         // Calls the method of that name, public or not; an exception in it is logged, as Unity does.
         internal bool Call(string method, params object[] args)

@@ -18,14 +18,13 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public static Quaternion identity => new Quaternion();
+        public static Quaternion identity;
     }
 
     public enum KeyCode { UpArrow, DownArrow, W, S }
 
     public static class Input
     {
-        // The keys the host holds down.
         public static HashSet<KeyCode> held = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) => held.Contains(key);
     }
@@ -53,10 +52,9 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public static Vector3 gravity;
     }
 
-    // Kept in memory for the run.
     public static class PlayerPrefs
     {
         static Dictionary<string, float> saved = new Dictionary<string, float>();
@@ -66,7 +64,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        // Read by the host, which ends the program.
         public static bool hasQuit;
         public static void Quit() => hasQuit = true;
     }
