@@ -105,6 +105,9 @@ public static class Game
         var button = Buttons();
         controls["Help"] = v => button.Help();
         controls["Settings"] = v => button.Settings();
+        var music = Make<AudioSource>("Music");
+        music.gameObject.AddComponent<Sound_Controller>().Selfless = music;
+        music.Play();
     }
 
     static void Match()
@@ -171,5 +174,8 @@ public static class Game
     static void Settings()
     {
         Buttons();
+        var changer = Make<Volume_Changer>("Volume_Changer");
+        controls["Sound"] = v => changer.ChangeSoundVolume(float.Parse(v));
+        controls["Music"] = v => changer.ChangeMusicVolume(float.Parse(v));
     }
 }

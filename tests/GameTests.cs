@@ -208,4 +208,17 @@ public class GameTests
         Assert.Equal(3, picked.Count);
         Assert.Contains("PickStuffSound: plays at", screen.ToString());
     }
+
+    [Fact]
+    public void VolumesSetOnTheSettingsScreenReachTheSoundsAndTheMusic()
+    {
+        Game.Start();
+        Game.Type("Settings", "wait 30", "Sound 0.7", "Music 0.3", "Start", "wait 30");
+        Assert.Equal(0.3f, Find<AudioSource>("Music").volume);
+        Game.Type("WinCondition 1", "Time 1", "Play", "wait 2");
+        Assert.Equal((0.7f, 0.7f), (Find<AudioSource>("BounceSound").volume, Find<AudioSource>("PickStuffSound").volume));
+        Until(3);
+        Assert.Equal(0.7f, Find<AudioSource>("ClickSound").volume);
+        Assert.Single(Engine.objects, g => g.name == "Music");
+    }
 }
