@@ -49,8 +49,9 @@ public static class Game
                 }
                 else if (Enum.TryParse(words[0], out KeyCode key) && Enum.IsDefined(key))
                 {
+                    int frames = int.Parse(value);
                     Input.held.Add(key);
-                    Engine.Run(int.Parse(value));
+                    Engine.Run(frames);
                     Input.held.Remove(key);
                 }
                 else if (controls.ContainsKey(words[0]))
@@ -120,7 +121,9 @@ public static class Game
         spawner.PowerUp1 = PowerUp("UpGravity");
         spawner.PowerUp2 = PowerUp("NoGravity");
         spawner.PowerUp3 = PowerUp("DownGravity");
-        Make<Time_Systemyly>("Time_Systemyly").TimeText = Make<TextMeshProUGUI>("Clock");
+        var clock = Make<Time_Systemyly>("Time_Systemyly");
+        clock.TimeText = Make<TextMeshProUGUI>("Clock");
+        clock.ScoreSystem = score;
         var ball = Box("Ball", "Untagged", 0, 0, 0.5f, 0.5f).AddComponent<Ball_Movement>();
         ball.ScoreSystem = score.gameObject;
         ball.SelfRigidbody = ball.gameObject.AddComponent<Rigidbody>();

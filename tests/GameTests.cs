@@ -97,8 +97,10 @@ public class GameTests
         Game.Type("WinCondition 0");
         Assert.Equal("Minute", Text("FieldUnit"));
 
-        Game.Type("Play", "wait 1");
-        Assert.Equal(4, Scene());
+        var screen = Watch();
+        Console.SetError(screen);
+        Game.Type("Play", "Time x", "Play", "wait 1");
+        Assert.Equal((4, ""), (Scene(), screen.ToString()));
 
         foreach (var (winCondition, time, points) in new[] { (0, 3, -10), (1, -10, 3), (2, 3, 7) })
         {
@@ -146,7 +148,7 @@ public class GameTests
         }
         Game.Type("W 10");
         Assert.Equal(3.2f, Find<Transform>("Player").position.y, 4);
-        Game.Type("DownArrow 5");
+        Game.Type("DownArrow 5", "W", "wait 5");
         Assert.Equal(1.6f, Find<Transform>("Player").position.y, 4);
     }
 
@@ -171,13 +173,14 @@ public class GameTests
     {
         Game.Start();
         var screen = Watch();
-        Game.Type("Start", "wait 30", "WinCondition 0", "Time 1", "Play", "wait 1400");
+        Game.Type("Start", "wait 30", "WinCondition 0", "Time 1", "Play", "wait 2800");
         Assert.Equal(1, Scene());
         Until(3);
         var clock = Shown(screen, "Clock");
         Assert.Equal(60, clock.Count);
         Assert.Equal("Clock: Time Left:  0:59", clock.First());
         Assert.Equal("Clock: Time Left:  0:00", clock.Last());
+        Assert.Equal("Score: Player 1: " + DataHandler.P1Score + " VS Player 2: " + DataHandler.P2Score, Shown(screen, "Score").Last());
     }
 
     [Fact]

@@ -9,6 +9,7 @@ public class Time_Systemyly : MonoBehaviour
 {
     public int Timer1;
     public TextMeshProUGUI TimeText;
+    public ScoreSystem ScoreSystem;
     public bool DownOrUp;
     public bool ready = true;
     // Start is called before the first frame update
@@ -55,6 +56,8 @@ public class Time_Systemyly : MonoBehaviour
             }
             if (!DownOrUp)
             {
+                DataHandler.P1Score = ScoreSystem.Player1Score;
+                DataHandler.P2Score = ScoreSystem.Player2Score;
                 SceneManager.LoadScene(3);
             }
         }
@@ -71,7 +74,7 @@ public class Time_Systemyly : MonoBehaviour
         {
             Timer1++;
         }
-        yield return new WaitForSeconds(.5f);
+        yield return new WaitForSeconds(1f);
         ready = true;
     }
     

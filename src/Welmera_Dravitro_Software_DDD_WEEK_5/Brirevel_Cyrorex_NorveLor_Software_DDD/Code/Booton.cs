@@ -27,21 +27,25 @@ public class Booton : MonoBehaviour
 
     public void start1()
     {
+        if (!int.TryParse(TimeField.text, out int field) || !int.TryParse(PointField.text, out int points) && WinCondition.value == 2)
+        {
+            return;
+        }
         DataHandler.Dif = DiffcultyValue.value;
         if (WinCondition.value == 0)
         {
             DataHandler.Points = -10;
-            DataHandler.Tim = int.Parse(TimeField.text);
+            DataHandler.Tim = field;
         }
         else if (WinCondition.value == 1)
         {
             DataHandler.Tim = -10;
-            DataHandler.Points = int.Parse(TimeField.text);
+            DataHandler.Points = field;
         }
         else if (WinCondition.value == 2)
         {
-            DataHandler.Tim = int.Parse(TimeField.text);
-            DataHandler.Points = int.Parse(PointField.text);
+            DataHandler.Tim = field;
+            DataHandler.Points = points;
         }
 
         SceneManager.LoadScene(1);
