@@ -99,7 +99,7 @@ public class GameTests
 
         var screen = Watch();
         Console.SetError(screen);
-        Game.Type("Play", "Time x", "Play", "wait 1");
+        Game.Type("Play", "wait 1");
         Assert.Equal((4, ""), (Scene(), screen.ToString()));
 
         foreach (var (winCondition, time, points) in new[] { (0, 3, -10), (1, -10, 3), (2, 3, 7) })
