@@ -121,7 +121,7 @@ public static class Game
         spawner.PowerUp1 = PowerUp("UpGravity");
         spawner.PowerUp2 = PowerUp("NoGravity");
         spawner.PowerUp3 = PowerUp("DownGravity");
-        var clock = Make<Time_Systemyly>("Time_Systemyly");
+        var clock = Make<Time_System>("Time_System");
         clock.TimeText = Make<TextMeshProUGUI>("Clock");
         clock.ScoreSystem = score;
         var ball = Box("Ball", "Untagged", 0, 0, 0.5f, 0.5f).AddComponent<Ball_Movement>();

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
 
-public class Time_Systemyly : MonoBehaviour
+public class Time_System : MonoBehaviour
 {
     public int Timer1;
     public TextMeshProUGUI TimeText;
