@@ -21,9 +21,9 @@ public class Ball_Movement : MonoBehaviour
         PickStuffSound.volume = SoundVol;
         Enemy.SendMessage("Reset");
         Player.SendMessage("Reset");
-        this.transform.position = new Vector3(0f, 0f, 0f);
+        this.transform.position = Vector3.zero;
         SelfRigidbody.useGravity = false;
-        Physics.gravity = new Vector3(0, 0f, 0);
+        Physics.gravity = Vector3.zero;
     }
 
     // Update is called once per frame
@@ -44,10 +44,10 @@ public class Ball_Movement : MonoBehaviour
         {
             speed = 0;
             Yspeed = 0;
-            this.transform.position = new Vector3(0f, 0f, 0f);
+            this.transform.position = Vector3.zero;
             speed = Startspeed;
             SelfRigidbody.useGravity = false;
-            Physics.gravity = new Vector3(0, 0f, 0);
+            Physics.gravity = Vector3.zero;
             ScoreSystem.SendMessage("Player2ScoreAdd");
             Enemy.SendMessage("Reset");
             Player.SendMessage("Reset");
@@ -56,10 +56,10 @@ public class Ball_Movement : MonoBehaviour
         {
             speed = 0;
             Yspeed = 0;
-            this.transform.position = new Vector3(0f, 0f, 0f);
+            this.transform.position = Vector3.zero;
             speed = Startspeed;
             SelfRigidbody.useGravity = false;
-            Physics.gravity = new Vector3(0, 0f, 0);
+            Physics.gravity = Vector3.zero;
             ScoreSystem.SendMessage("Player1ScoreAdd");
             Enemy.SendMessage("Reset");
             Player.SendMessage("Reset");
@@ -120,7 +120,7 @@ public class Ball_Movement : MonoBehaviour
         if (coll.gameObject.tag == "NoGravity")
         {
             SelfRigidbody.useGravity = false;
-            Physics.gravity = new Vector3(0, 0f, 0);
+            Physics.gravity = Vector3.zero;
             Destroy(coll.gameObject); // will remove the object from scene!
             ScoreSystem.SendMessage("PowerUp_Reset");
         }
