@@ -114,7 +114,7 @@ public class GameTests
     [Fact]
     public void ResultsShowTheWinnerTheScoresAndTheSetting()
     {
-        DataHandler.Timmy = "0:42";
+        DataHandler.TimeItTook = "0:42";
         foreach (var (p1, p2, time, points, win, setting) in new[]
         {
             (3, 1, 2, -10, "Player 1 Win!", "\r\nTime: \r\n2 Minute"),
@@ -165,7 +165,7 @@ public class GameTests
         Assert.Equal(p1 + p2 + 1, score.Count);
         Assert.Equal("Score: Player 1: " + p1 + " VS Player 2: " + p2, score[p1 + p2 - 1]);
         Assert.Equal("Win: Player " + (p1 > p2 ? 1 : 2) + " Win!", Shown(screen, "Win").Single());
-        Assert.Equal("Clock: Time:  " + DataHandler.Timmy, Shown(screen, "Clock").Last());
+        Assert.Equal("Clock: Time:  " + DataHandler.TimeItTook, Shown(screen, "Clock").Last());
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public static class DataHandler
     public static int Diffculty;
     public static int Time;
     public static int PointsToWin;
-    public static string TimeItTook;
+    public static string TimeItTookN;
 
     public static int P1Score
     {
@@ -36,10 +36,10 @@ public static class DataHandler
         set { Time = value; }
     }
 
-    public static string Timmy
+    public static string TimeItTook
     {
-        get { return TimeItTook; }
-        set { TimeItTook = value; }
+        get { return TimeItTookN; }
+        set { TimeItTookN = value; }
     }
 
     public static int Points

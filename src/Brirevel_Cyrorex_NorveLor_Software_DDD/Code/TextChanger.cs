@@ -44,14 +44,14 @@ public class TextChanger : MonoBehaviour
 
         else if (DataHandler.Tim <= -10)
         {
-            print(DataHandler.Timmy);
+            print(DataHandler.TimeItTook);
             TextSetting.text = "Setting:" +
         "\r\n " +
         "\r\nWin Condition:" +
         "\r\nTime" +
         "\r\n " +
         "\r\nTime It Took:" +
-        "\r\n" + DataHandler.Timmy + " Minute";
+        "\r\n" + DataHandler.TimeItTook + " Minute";
         }
     }
 

@@ -50,7 +50,7 @@ public class Time_System : MonoBehaviour
             print(DownOrUp);
             if (DownOrUp)
             {
-                DataHandler.Timmy = niceTime;
+                DataHandler.TimeItTook = niceTime;
 
                 print("Timmy");
             }
